@@ -162,14 +162,8 @@ public class GameLevel : ManagerButton
 		{
 			ClickSound();
 			
-			if (ButtonBack())
-			{
-				Application.LoadLevel("MenuMain");
-			}
-			else
-			{
-				ButtonPause();
-			}
+			// Back closes an open layer, or else opens the pause layer.
+			ButtonPause();
 		}
 	}
 	
@@ -230,7 +224,7 @@ public class GameLevel : ManagerButton
 	
 	/// <summary>
 	/// Closes the level layer before the pause layer. It returns false when neither is open, and
-	/// the caller then treats that as a request to leave.
+	/// the caller then opens the pause layer.
 	/// </summary>
 	public bool ButtonBack()
 	{
