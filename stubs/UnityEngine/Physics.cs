@@ -43,7 +43,7 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		const float Gravity = 9.81f, SubStep = 0.02f, Touch = 0.03f;
+		const float Gravity = 9.81f, SubStep = 0.02f, Contact = 0.03f;
 		internal static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
 		/// <summary>The distance between two shapes, below zero where they overlap.</summary>
@@ -89,7 +89,7 @@ namespace UnityEngine
 			{
 				foreach (Collider2D b in colliders)
 				{
-					if (a.gameObject != b.gameObject && !Has(now, a, b) && Gap(a, a.transform.position, b) <= Touch)
+					if (a.gameObject != b.gameObject && !Has(now, a, b) && Gap(a, a.transform.position, b) <= Contact)
 					{
 						now.Add((a, b));
 					}
