@@ -38,7 +38,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>A message for the object of that name, delivered at the start of the next frame.</summary>
-		public static void Post(string target, string method, object value = null)
+		internal static void Post(string target, string method, object value = null)
 		{
 			posted.Add((target, method, value));
 		}
