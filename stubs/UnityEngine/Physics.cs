@@ -97,12 +97,16 @@ namespace UnityEngine
 			}
 			foreach (var (a, b) in now.Where(pair => !Has(touching, pair.Item1, pair.Item2)).ToList())
 			{
-				if (a && b && (a.isTrigger || b.isTrigger))
+				if (!a || !b)
+				{
+					continue;
+				}
+				if (a.isTrigger || b.isTrigger)
 				{
 					a.SendMessage("OnTriggerEnter2D", b);
 					b.SendMessage("OnTriggerEnter2D", a);
 				}
-				else if (a && b)
+				else
 				{
 					a.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject, collider = b });
 					b.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject, collider = a });
