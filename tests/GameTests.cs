@@ -111,7 +111,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void LevelUpShowsTheLayerAndStopsTimeUntilOKAndAsksForAnAdAtLevelFour()
+	public void LevelUpShowsTheLayerAndStopsTimeUntilOKOrBackAndAsksForAnAdAtLevelFour()
 	{
 		GameLevel.shared.enabled = false;
 		GameLevel.countBall = 1;
@@ -132,6 +132,10 @@ public class GameTests : Play
 		Assert.Contains("activity: showAds()", printed.ToString());
 		Assert.Contains("Level 4", Texts);
 		Assert.Contains("ButtonOK", Buttons);
+		GameLevel.shared.enabled = true;
+		Run("back");
+		Assert.Equal(new[] { "ButtonPause" }, Buttons);
+		Assert.True(Time.timeScale > 1);
 	}
 
 	[Fact]
