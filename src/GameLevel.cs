@@ -175,12 +175,12 @@ public class GameLevel : ManagerButton
 			// Later gaps between bombs are 1 to bombMaxTime-1 drops, so they can be shorter than
 			// the first one.
 			bombTime = Random.Range(1, bombMaxTime);
-			GameObject obj = (GameObject)Instantiate(bomb);
+			GameObject obj = Instantiate(bomb);
 			obj.name = "Bomb";
 		}
 		else
 		{
-			GameObject obj = (GameObject)Instantiate(ball[Random.Range(0, sizeBall)]);
+			GameObject obj = Instantiate(ball[Random.Range(0, sizeBall)]);
 			obj.name = "Init";
 		}
 	}	
