@@ -57,9 +57,8 @@ public class GameLevel : ManagerButton
 		textScore.text = "0";
 		textLevel.text = "1";
 		
-		Vector3 pos = new Vector3();
 		Bounds bounds = labelLevel.GetComponent<Renderer>().bounds;
-		pos = new Vector3(bounds.size.x, 0.0f, 0.0f);
+		Vector3 pos = new Vector3(bounds.size.x, 0.0f, 0.0f);
 		
 		float sizeX = labelScore.GetComponent<Renderer>().bounds.size.x;
 		// Both numbers are shifted right by the wider of the two labels so that they line up.
