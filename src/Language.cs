@@ -62,8 +62,7 @@ public class Language
 		
 		XmlSerializer xmlSerializer = new XmlSerializer(typeof(Language));
 		
-		Language language = xmlSerializer.Deserialize(new StringReader(asset.text)) as Language;
-		return language;
+		return xmlSerializer.Deserialize(new StringReader(asset.text)) as Language;
 	}
 	
 	public static void setLanguage(int id)
